@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public partial class ResumeGame : MonoBehaviour
+{
+        public void OnButton()
+        {
+        	pauseMenu.SetActive(false);
+			PlayerController.paused = false;
+			// Restores normal time so fixed steps, firing and movement resume.
+			Time.timeScale = 1f;
+        }
+}
