@@ -2,6 +2,18 @@ using UnityEngine;
 
 public partial class IronEagleWeapons : MonoBehaviour
 {
+	public GameObject projectileType1;
+	public GameObject projectileType2;
+	public GameObject projectileType3;
+	public GameObject projectileType4;
+	public GameObject gun1R;
+	public GameObject gun1L;
+	public GameObject gun2R;
+	public GameObject gun2L;
+	float cooldown1;
+	float cooldown2;
+	float cooldown3;
+	float cooldown4;
 
 	public float weaponSlots = 4;
 

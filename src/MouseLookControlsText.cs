@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class MouseLookControlsText : MonoBehaviour
 {
+	public GameObject playerShip;
+	public Text trueFalse;
 	
 	public void OnButton(){
 		var playerscript = playerShip;

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class Options : MonoBehaviour
 {
+    public bool closeOtherMenus;
+    public GameObject optionsMenu;
     public void OnOptionsClick()
     {
         // The flag is cleared again before Update can run, so Update never hides the menu opened

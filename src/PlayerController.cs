@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class PlayerController : MonoBehaviour
 {
+	public static bool paused;
+	public static bool boosting;
+	public static float velocity;
+	public GameObject pauseMenu;
+	public GameObject shipOuter;
+	public GameObject shipInner;
+	Vector3 mousePosition;
 	
 	//control settings
 	public static bool mouseLookControls = true;

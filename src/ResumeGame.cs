@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class ResumeGame : MonoBehaviour
 {
+        public GameObject pauseMenu;
         public void OnButton()
         {
         	pauseMenu.SetActive(false);

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public partial class ShipOuterOnPlayer : MonoBehaviour
 {
+	public GameObject player;
 	
 	// Update is called once per frame
 	void Update ()

@@ -20,13 +20,12 @@ public class ShipThrusterAnimation : MonoBehaviour
 		//change boost settings
 		if(Input.GetKeyDown("left shift")){
 			PlayerController.boosting = true;
-			// Boosting lowers turning to 0.85 per step; releasing sets it to 2, not the starting
-			// 1.
+			// Boosting lowers turning to 0.85 per step; releasing restores the starting 1.
 			PlayerShipMove.turnSpeed = (0.05f + 0.8f);
 		}
 		if(Input.GetKeyUp("left shift")){
 			PlayerController.boosting = false;
-			PlayerShipMove.turnSpeed = (1 + 1f);	
+			PlayerShipMove.turnSpeed = 1f;	
 		}
 		
 	}
