@@ -21,7 +21,7 @@ public class ShipThrusterAnimation : MonoBehaviour
 		if(Input.GetKeyDown("left shift")){
 			PlayerController.boosting = true;
 			// Boosting lowers turning to 0.85 per step; releasing restores the starting 1.
-			PlayerShipMove.turnSpeed = (0.05f + 0.8f);
+			PlayerShipMove.turnSpeed = 0.85f;
 		}
 		if(Input.GetKeyUp("left shift")){
 			PlayerController.boosting = false;
