@@ -7,13 +7,12 @@ public partial class MouseLookControlsText : MonoBehaviour
 	public Text trueFalse;
 	
 	public void OnButton(){
-		var playerscript = playerShip;
 		// The player ship must have a PlayerController that holds both hull objects, or this
 		// button fails.
-		var playerscript2 = playerscript.GetComponent<PlayerController>();
+		var playerController = playerShip.GetComponent<PlayerController>();
 			
-			var shipOuter = playerscript2.shipOuter;
-			var shipInner = playerscript2.shipInner;
+			var shipOuter = playerController.shipOuter;
+			var shipInner = playerController.shipInner;
 			
 		// Toggles the static flag, so every PlayerController and PlayerShipMove sees the new mode
 		// at once.
