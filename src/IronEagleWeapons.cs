@@ -19,19 +19,13 @@ public partial class IronEagleWeapons : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		GameObject weapon = projectileType1;
-		GameObject weapon2 = projectileType2;
-
-		GameObject weapon3 = projectileType3;
-		GameObject weapon4 = projectileType4;
-
 		// Every slot prefab must carry a BoltProjectile; its coolDown counts fixed steps between
 		// shots from that slot.
-		float firerate = weapon.GetComponent<BoltProjectile>().coolDown;
-		float firerate2 = weapon2.GetComponent<BoltProjectile>().coolDown;
+		float firerate = projectileType1.GetComponent<BoltProjectile>().coolDown;
+		float firerate2 = projectileType2.GetComponent<BoltProjectile>().coolDown;
 
-		float firerate3 = weapon3.GetComponent<BoltProjectile>().coolDown;
-		float firerate4 = weapon4.GetComponent<BoltProjectile>().coolDown;
+		float firerate3 = projectileType3.GetComponent<BoltProjectile>().coolDown;
+		float firerate4 = projectileType4.GetComponent<BoltProjectile>().coolDown;
 
 		Vector3 firePos = gun1R.transform.position;
 		Vector3 firePos2 = gun1L.transform.position;
